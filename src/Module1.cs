@@ -1339,6 +1339,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe int strcat_s(sbyte* p0, ulong p1, sbyte* p2);
 
+    [DllImport("msvcrt.dll", EntryPoint = "??2@YAPEAX_K@Z")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void* @new(ulong p0);
@@ -1362,6 +1363,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void deleteArray(void* p0);
 
+    [DllImport("msvcrt.dll", EntryPoint = "??3@YAXPEAX@Z")]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void delete(void* p0);

@@ -1,6 +1,6 @@
 using System;
 using System.Diagnostics;
-using System.Runtime.InteropServices;
+using System.Threading;
 using Xunit;
 using static TestText;
 
@@ -86,5 +86,34 @@ public unsafe class SqliteTests
         }
         Assert.True(clock.ElapsedMilliseconds < 1000);
         Module1.sqlite3_close(db);
+    }
+
+    [Fact]
+    public void StepRetriesWhileAnotherConnectionHoldsTheWriteLock()
+    {
+        string path = TempPath(".db");
+        sqlite3* holder = Open(path), writer = Open(path);
+        sqlite3_stmt* st = Prepare(holder, "CREATE TABLE t(a)");
+        Assert.Equal(101, Module1.lorvilor_sqlite3_step(st));
+        Module1.lorvilor_sqlite3_finalize(st);
+        sqlite3_stmt* begin = Prepare(holder, "BEGIN IMMEDIATE");
+        Assert.Equal(101, Module1.lorvilor_sqlite3_step(begin));
+        Module1.lorvilor_sqlite3_finalize(begin);
+
+        IntPtr insert = (IntPtr)Prepare(writer, "INSERT INTO t VALUES(1)");
+        int stepped = 0;
+        var step = new Thread(() => stepped = Module1.lorvilor_sqlite3_step((sqlite3_stmt*)insert));
+        step.Start();
+        Thread.Sleep(500);
+        Assert.True(step.IsAlive);
+
+        sqlite3_stmt* commit = Prepare(holder, "COMMIT");
+        Assert.Equal(101, Module1.lorvilor_sqlite3_step(commit));
+        Module1.lorvilor_sqlite3_finalize(commit);
+        step.Join();
+        Assert.Equal(101, stepped);
+        Module1.lorvilor_sqlite3_finalize((sqlite3_stmt*)insert);
+        Module1.sqlite3_close(writer);
+        Module1.sqlite3_close(holder);
     }
 }
