@@ -1,6 +1,7 @@
 // Stand-in for the C++/CLI runtime support types that were linked into the original module,
 // written from Module1's callers.
 using System;
+using System.Collections.Generic;
 
 namespace CrtImplementationDetails
 {
@@ -63,13 +64,39 @@ namespace CrtImplementationDetails
         internal Exception NestedException { get; }
     }
 
+    /// <summary>
+    /// Runs the module's unload handlers, last added first and each once, when the app domain
+    /// unloads or the process exits.
+    /// </summary>
     internal class ModuleUninitializer
     {
         internal static readonly ModuleUninitializer _ModuleUninitializer = new ModuleUninitializer();
 
+        private readonly Stack<EventHandler> handlers = new Stack<EventHandler>();
+
+        private ModuleUninitializer()
+        {
+            AppDomain.CurrentDomain.DomainUnload += SingletonDomainUnload;
+            AppDomain.CurrentDomain.ProcessExit += SingletonDomainUnload;
+        }
+
         internal void AddHandler(EventHandler handler)
         {
-            throw new NotImplementedException("issue 4");
+            lock (handlers)
+            {
+                handlers.Push(handler);
+            }
+        }
+
+        private void SingletonDomainUnload(object source, EventArgs arguments)
+        {
+            lock (handlers)
+            {
+                while (handlers.Count > 0)
+                {
+                    handlers.Pop()(source, arguments);
+                }
+            }
         }
     }
 }

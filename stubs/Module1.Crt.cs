@@ -1,6 +1,7 @@
 // Stand-in for the C++/CLI runtime support that was linked into the original module (the
 // default-domain initialization, the lock and the exit lists), written from Module1's callers.
 using System;
+using System.Runtime.InteropServices;
 using CrtImplementationDetails;
 
 internal enum __scrt_native_startup_state
@@ -12,73 +13,147 @@ internal enum __scrt_native_startup_state
 
 internal partial class Module1
 {
+    /// <summary>
+    /// The number of app domains in which the module is loaded.
+    /// </summary>
     internal static int dno;
 
+    /// <summary>
+    /// Set once the default domain's per-process initialization (its exit list) has run.
+    /// </summary>
     internal static bool dnn;
 
+    /// <summary>
+    /// Set once native startup has run, and dnq when it must be undone with _cexit. This module
+    /// has no native initializers, so neither is set here.
+    /// </summary>
     internal static bool dnt;
 
     internal static bool dnq;
 
     internal static bool dnl;
 
+    /// <summary>
+    /// The per-process exit list: its encoded begin and end, and its size in slots.
+    /// </summary>
     internal static unsafe delegate*<void>* dpo;
 
     internal static unsafe delegate*<void>* dps;
 
     internal static ulong dpp;
 
-    internal static int __scrt_native_dllmain_reason;
+    /// <summary>
+    /// No native DllMain runs in this module, so the reason is none of DllMain's (0 to 3).
+    /// </summary>
+    internal static uint __scrt_native_dllmain_reason = uint.MaxValue;
 
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 
     internal static unsafe void eck(LanguageSupport* languageSupport)
     {
-        throw new NotImplementedException("issue 4");
+        isDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
+        // The module has no native vtables to fix up and no native initializers.
+        vtablesProgress = Progress.Finished;
+        nativeProgress = Progress.Finished;
+        if (needsDefaultDomainInitialization())
+        {
+            perProcessProgress = Progress.Started;
+            initializeDefaultDomain(languageSupport);
+            perProcessProgress = Progress.Finished;
+        }
+        perAppDomainProgress = Progress.Started;
+        _initatexit_app_domain();
+        perAppDomainProgress = Progress.Finished;
+        initialized = 1;
+        registerForUnloadEvents(languageSupport);
     }
 
-    internal static bool ebs()
+    [return: MarshalAs(UnmanagedType.U1)]
+    internal static unsafe bool ebs()
     {
-        throw new NotImplementedException("issue 4");
+        // The per-process state is the exit list: it is still to set up while there is none.
+        return dpo == null;
     }
 
+    [return: MarshalAs(UnmanagedType.U1)]
     internal static bool ebt()
     {
-        throw new NotImplementedException("issue 4");
+        return false;
     }
 
     internal static void ebw()
     {
-        throw new NotImplementedException("issue 4");
+        if (!dnn)
+        {
+            _initatexit_m();
+            dnn = true;
+        }
     }
 
-    internal static void ecn()
+    internal static unsafe void ecn()
     {
-        throw new NotImplementedException("issue 4");
+        uninitializeDefaultDomain(null);
     }
 
-    internal static void ecz(object value)
+    internal static unsafe void ecz(object value)
     {
-        throw new NotImplementedException("issue 4");
+        lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal static object eda()
+    internal static unsafe object eda()
     {
-        throw new NotImplementedException("issue 4");
+        if (lockHandle == null)
+        {
+            return null;
+        }
+        return GCHandle.FromIntPtr(new IntPtr(lockHandle)).Target;
     }
 
-    internal static void edb()
+    internal static unsafe void edb()
     {
-        throw new NotImplementedException("issue 4");
+        if (lockHandle != null)
+        {
+            GCHandle.FromIntPtr(new IntPtr(lockHandle)).Free();
+            lockHandle = null;
+        }
     }
 
-    internal static void _exit_callback()
+    internal static unsafe void _exit_callback()
     {
-        throw new NotImplementedException("issue 4");
+        runExitList(ref dpo, ref dps, ref dpp);
     }
 
-    internal static void _app_exit_callback()
+    internal static unsafe void _app_exit_callback()
     {
-        throw new NotImplementedException("issue 4");
+        runExitList(ref __onexitbegin_app_domain, ref __onexitend_app_domain, ref __exit_list_size_app_domain);
+    }
+
+    /// <summary>
+    /// Calls the entries of an exit list, last registered first, then frees the list and releases
+    /// the lock reference taken when it was set up. The list pointers and the entries are stored
+    /// encoded. A list never set up is left alone.
+    /// </summary>
+    internal static unsafe void runExitList(ref delegate*<void>* begin, ref delegate*<void>* end, ref ulong size)
+    {
+        if (begin == null)
+        {
+            return;
+        }
+        delegate*<void>* first = (delegate*<void>*)DecodePointer(begin);
+        delegate*<void>* last = (delegate*<void>*)DecodePointer(end);
+        while (last > first)
+        {
+            last = last - 1;
+            delegate*<void> entry = (delegate*<void>)DecodePointer(*last);
+            if (entry != null)
+            {
+                entry();
+            }
+        }
+        Marshal.FreeHGlobal(new IntPtr(first));
+        begin = null;
+        end = null;
+        size = 0;
+        releaseLockReference();
     }
 }
