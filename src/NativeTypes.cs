@@ -243,6 +243,10 @@ internal struct initstruct
 {
 }
 
-internal struct inidbstruct
+/// <summary>
+/// An open database of the program: the vault or the file-system database.
+/// </summary>
+internal unsafe struct inidbstruct
 {
+    internal sqlite3* db;
 }
