@@ -47,4 +47,9 @@ internal partial class Module1
         *destLen = (uint)length;
         return result;
     }
+
+    [DllImport("zlib1", EntryPoint = "uncompress", CallingConvention = CallingConvention.Cdecl)]
+    [MethodImpl(MethodImplOptions.Unmanaged)]
+    [SuppressUnmanagedCodeSecurity]
+    internal static extern unsafe int uncompress(byte* p0, ulong* p1, byte* p2, ulong p3);
 }

@@ -239,8 +239,15 @@ internal unsafe struct StrBuffer
     internal sbyte* z;
 }
 
-internal struct initstruct
+/// <summary>
+/// The program's settings as the module reads them.
+/// </summary>
+internal unsafe struct initstruct
 {
+    /// <summary>
+    /// The password that encryptFile and decryptFile derive their key from (UTF-16).
+    /// </summary>
+    internal char* password;
 }
 
 /// <summary>
