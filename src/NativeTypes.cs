@@ -248,6 +248,12 @@ internal unsafe struct initstruct
     /// The password that encryptFile and decryptFile derive their key from (UTF-16).
     /// </summary>
     internal char* password;
+
+    /// <summary>
+    /// The engine program's path (UTF-16). The engine's name is its file name without the
+    /// extension.
+    /// </summary>
+    internal char* enginePath;
 }
 
 /// <summary>
