@@ -366,3 +366,44 @@ void cxx_delete(void *p)
 {
     free(p);
 }
+
+/* File handles are the file descriptors; INVALID_HANDLE_VALUE is -1. */
+#define GENERIC_READ 0x80000000u
+#define GENERIC_WRITE 0x40000000u
+
+void *CreateFileW(const WCHAR *name, uint32_t access, uint32_t share, void *security, uint32_t disposition, uint32_t attributes, void *template_file)
+{
+    /* CREATE_NEW 1, CREATE_ALWAYS 2, OPEN_EXISTING 3, OPEN_ALWAYS 4, TRUNCATE_EXISTING 5 */
+    static const int dispositions[] = { 0, O_CREAT | O_EXCL, O_CREAT | O_TRUNC, 0, O_CREAT, O_TRUNC };
+    int flags = (access & GENERIC_READ) && (access & GENERIC_WRITE) ? O_RDWR : (access & GENERIC_WRITE) ? O_WRONLY : O_RDONLY;
+    if (disposition < 1 || disposition > 5) {
+        errno = EINVAL;
+        return (void *)(intptr_t)-1;
+    }
+    char *path = to_utf8(name);
+    int fd = open(path, flags | dispositions[disposition], 0666);
+    free(path);
+    return (void *)(intptr_t)fd;
+}
+
+int WriteFile(void *handle, const void *buf, uint32_t size, uint32_t *written, void *overlapped)
+{
+    uint32_t done = 0;
+    while (done < size) {
+        ssize_t n = write((int)(intptr_t)handle, (const char *)buf + done, size - done);
+        if (n < 0) {
+            if (errno == EINTR)
+                continue;
+            break;
+        }
+        done += n;
+    }
+    if (written)
+        *written = done;
+    return done == size;
+}
+
+int CloseHandle(void *handle)
+{
+    return close((int)(intptr_t)handle) == 0;
+}
