@@ -28,9 +28,7 @@ internal static unsafe class Example
                 Console.WriteLine("encryptFile failed with error " + result);
                 return 1;
             }
-            Console.WriteLine("encryptFile " + file + " -> " + encrypted);
-            Console.WriteLine("  SHA-1 of the file:      " + Hex(encryptSource));
-            Console.WriteLine("  SHA-1 of what it wrote: " + Hex(encryptTarget));
+            Report("encryptFile", file, encrypted, encryptSource, encryptTarget);
 
             result = Module1.decryptFile(&ini, enc, output, ds, dt, 0, 0, real);
             if (result != 0)
@@ -38,14 +36,19 @@ internal static unsafe class Example
                 Console.WriteLine("decryptFile failed with error " + result);
                 return 1;
             }
-            Console.WriteLine("decryptFile " + encrypted + " -> " + decrypted);
-            Console.WriteLine("  SHA-1 of the file:      " + Hex(decryptSource));
-            Console.WriteLine("  SHA-1 of what it wrote: " + Hex(decryptTarget));
+            Report("decryptFile", encrypted, decrypted, decryptSource, decryptTarget);
             Console.WriteLine("stored name: " + new string(real));
         }
         bool same = File.ReadAllBytes(file).SequenceEqual(File.ReadAllBytes(decrypted));
         Console.WriteLine(Path.GetFileName(decrypted) + (same ? " equals " : " differs from ") + Path.GetFileName(file));
         return same ? 0 : 1;
+    }
+
+    private static void Report(string call, string from, string to, byte[] fromSha, byte[] toSha)
+    {
+        Console.WriteLine(call + " " + from + " -> " + to);
+        Console.WriteLine("  SHA-1 of the file:      " + Hex(fromSha));
+        Console.WriteLine("  SHA-1 of what it wrote: " + Hex(toSha));
     }
 
     private static string Hex(byte[] bytes)

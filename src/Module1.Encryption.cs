@@ -19,18 +19,17 @@ internal partial class Module1
     // nothing in LocalEncryptFile and LocalDecryptFile.
     internal static unsafe int LocalEncryptFile(initstruct* ini, char* iFName, char* oFName, byte* src_sha, byte* dst_sha, int flags, int updatestatus, char* human_src, int compression_level, int efs_encrypted)
     {
-        // 87 is ERROR_INVALID_PARAMETER, 2 ERROR_FILE_NOT_FOUND.
-        if (ini == null || ini->password == null || *ini->password == '\0' || compression_level < -1 || compression_level > 9)
+        // 87 is ERROR_INVALID_PARAMETER.
+        if (compression_level < -1 || compression_level > 9)
         {
             return 87;
         }
-        string input = new string(iFName);
-        if (!File.Exists(input))
+        byte[] plain;
+        int status = readCipherInput(ini, iFName, src_sha, out plain);
+        if (status != 0)
         {
-            return 2;
+            return status;
         }
-        byte[] plain = File.ReadAllBytes(input);
-        copySha1(plain, src_sha);
 
         uint size = compressBound((uint)plain.Length);
         byte[] packed = new byte[size];
@@ -74,17 +73,12 @@ internal partial class Module1
 
     internal static unsafe int LocalDecryptFile(initstruct* ini, char* iFName, char* oFName, byte* src_sha, byte* dst_sha, int flags, int updatestatus, int efs_encrypted, char* realname)
     {
-        if (ini == null || ini->password == null || *ini->password == '\0')
+        byte[] encrypted;
+        int status = readCipherInput(ini, iFName, src_sha, out encrypted);
+        if (status != 0)
         {
-            return 87;
+            return status;
         }
-        string input = new string(iFName);
-        if (!File.Exists(input))
-        {
-            return 2;
-        }
-        byte[] encrypted = File.ReadAllBytes(input);
-        copySha1(encrypted, src_sha);
 
         // Anything that is not a whole file of this format under this password is ERROR_INVALID_DATA.
         byte[] plain;
@@ -146,6 +140,27 @@ internal partial class Module1
             }
             realname[count] = '\0';
         }
+        return 0;
+    }
+
+    /// <summary>
+    /// Reads the file that encryptFile or decryptFile works on and gives sha its SHA-1. Returns 0,
+    /// 87 (ERROR_INVALID_PARAMETER) when there is no password, or 2 (ERROR_FILE_NOT_FOUND).
+    /// </summary>
+    internal static unsafe int readCipherInput(initstruct* ini, char* iFName, byte* sha, out byte[] data)
+    {
+        data = null;
+        if (ini == null || ini->password == null || *ini->password == '\0')
+        {
+            return 87;
+        }
+        string input = new string(iFName);
+        if (!File.Exists(input))
+        {
+            return 2;
+        }
+        data = File.ReadAllBytes(input);
+        copySha1(data, sha);
         return 0;
     }
 

@@ -59,28 +59,25 @@ public unsafe class DatabaseTests
         Module1.sqlite3_close(idb.db);
     }
 
-    [Fact]
-    public void JournalAndMemorySettings()
+    static void AssertSettings(int dbjournal, int conservememory, string journal, string cache, string temp)
     {
         inidbstruct idb;
         fixed (char* name = TempPath("-fs.db"))
         {
-            Assert.Equal(0, Module1.openFSDB(name, &idb, 0, 1));
+            Assert.Equal(0, Module1.openFSDB(name, &idb, dbjournal, conservememory));
         }
-        Assert.Equal("off", Scalar(idb.db, "PRAGMA journal_mode"));
-        Assert.Equal("100", Scalar(idb.db, "PRAGMA cache_size"));
-        Assert.Equal("1", Scalar(idb.db, "PRAGMA temp_store"));
+        Assert.Equal(new[] { journal, cache, temp },
+            new[] { Scalar(idb.db, "PRAGMA journal_mode"), Scalar(idb.db, "PRAGMA cache_size"), Scalar(idb.db, "PRAGMA temp_store") });
         Module1.sqlite3_close(idb.db);
+    }
 
-        fixed (char* name = TempPath("-fs.db"))
-        {
-            Assert.Equal(0, Module1.openFSDB(name, &idb, 1, 0));
-        }
-        Assert.Equal("delete", Scalar(idb.db, "PRAGMA journal_mode"));
-        Assert.Equal("-2000", Scalar(idb.db, "PRAGMA cache_size"));
-        Assert.Equal("0", Scalar(idb.db, "PRAGMA temp_store"));
-        Module1.sqlite3_close(idb.db);
+    [Fact]
+    public void JournalAndMemorySettings()
+    {
+        AssertSettings(0, 1, "off", "100", "1");
+        AssertSettings(1, 0, "delete", "-2000", "0");
 
+        inidbstruct idb;
         idb.db = (sqlite3*)1;
         fixed (char* name = TempPath("/missing/fs.db"))
         {
