@@ -1570,23 +1570,23 @@ internal partial class Module1
         // remainder cannot leave the total negative. Single uint terms may wrap here, but the
         // finished sum lies between 1 and 4 * 65521 - 3.
         sum2 = sum2 + ((adler1 >> (16 & 31)) - sum2 / 65521 * 65521 + (adler2 >> (16 & 31)) - remainder + 65521);
-        if (sum1 > 65521)
+        if (sum1 >= 65521)
         {
             // Adding 4294901775 (2^32 - 65521) wraps around the uint range, so it subtracts 65521.
             // sum1 starts below 3 * 65521, so two such subtractions are enough.
             sum1 = sum1 + 4294901775;
-            if (sum1 > 65521)
+            if (sum1 >= 65521)
             {
                 sum1 = sum1 + 4294901775;
             }
         }
-        if (sum2 > 131042)
+        if (sum2 >= 131042)
         {
             // 4294836254 is 2^32 - 131042, so this subtracts twice the modulus in one step. The
             // check below then takes off a single 65521 if still needed.
             sum2 = sum2 + 4294836254;
         }
-        if (sum2 > 65521)
+        if (sum2 >= 65521)
         {
             sum2 = sum2 + 4294901775;
         }
@@ -1702,6 +1702,7 @@ internal partial class Module1
             {
                 if (waited != 0)
                 {
+                    sqlite3_close(*ppDb);
                     Sleep(100);
                 }
                 waited = waited + 100;
