@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -86,13 +87,9 @@ internal partial class Module1
         try
         {
             var header = new BinaryReader(new MemoryStream(encrypted), Encoding.Unicode);
-            byte[] mark = header.ReadBytes(encryptedFileMark.Length);
-            for (int i = 0; i < encryptedFileMark.Length; i++)
+            if (!header.ReadBytes(encryptedFileMark.Length).SequenceEqual(encryptedFileMark))
             {
-                if (mark[i] != encryptedFileMark[i])
-                {
-                    return 13;
-                }
+                return 13;
             }
             byte[] salt = header.ReadBytes(16);
             byte[] iv = header.ReadBytes(16);

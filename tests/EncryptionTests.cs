@@ -86,6 +86,8 @@ public unsafe class EncryptionTests
         File.WriteAllBytes(encrypted, damaged);
         Assert.Equal(13, Decrypt("secret", encrypted, output, sha, sha, realname));
         Assert.Equal(13, Decrypt("secret", plain, output, sha, sha, realname));
+        File.WriteAllText(plain, "M1");
+        Assert.Equal(13, Decrypt("secret", plain, output, sha, sha, realname));
         Assert.False(File.Exists(output));
 
         Assert.Equal(2, Encrypt("secret", plain + ".missing", encrypted, sha, sha));
