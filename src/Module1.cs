@@ -2339,9 +2339,9 @@ internal partial class Module1
     internal static bool needsDefaultDomainInitialization()
     {
         int result;
-        // True when ebs() holds and dnn is clear, or when ebt() holds, dnt is clear and native
-        // startup is still uninitialized.
-        if ((ebs() && !dnn) || (ebt() && !dnt && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
+        // True when hasPerProcess() holds and initializedPerProcess is clear, or when hasNative()
+        // holds, initializedNative is clear and native startup is still uninitialized.
+        if ((hasPerProcess() && !initializedPerProcess) || (hasNative() && !initializedNative && __scrt_current_native_startup_state == __scrt_native_startup_state.uninitialized))
         {
             result = 1;
         }
@@ -2355,7 +2355,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool isDomainFlagSet()
     {
-        return dnl;
+        return domainFlag;
     }
 
     internal static void resetInitialized()
@@ -2396,10 +2396,10 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe void initializeDefaultDomain(LanguageSupport* languageSupport)
     {
-        // The message is set before ebw runs, so a failure inside it is reported with the
+        // The message is set first, so a failure inside initializePerProcess is reported with the
         // default-domain text.
         setHandleText((pb*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-        ebw();
+        initializePerProcess();
     }
 
     [DebuggerStepThrough]
@@ -2421,18 +2421,18 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe int uninitializeDefaultDomain(void* cookie)
     {
-        // _exit_callback runs before the flags are cleared. _cexit runs only when dnq is set.
+        // _exit_callback runs before the flags are cleared; _cexit only if nativeNeedsCexit is set.
         // Putting the startup state back to uninitialized lets needsDefaultDomainInitialization
         // report true again on a later load.
         _exit_callback();
-        dnn = false;
-        if (dnq)
+        initializedPerProcess = false;
+        if (nativeNeedsCexit)
         {
             _cexit();
             __scrt_current_native_startup_state = __scrt_native_startup_state.uninitialized;
-            dnq = false;
+            nativeNeedsCexit = false;
         }
-        dnt = false;
+        initializedNative = false;
         return 0;
     }
 
@@ -2443,14 +2443,14 @@ internal partial class Module1
     {
         // initialized must be nonzero, and the Interlocked.Exchange on uninitialized lets only the
         // first call through. Repeated or concurrent unload events therefore uninitialize once.
-        // The call that brings dno to zero is the one that goes on to ecn.
+        // The call that brings domainCount to zero is the one that goes on to uninitializeProcess.
         if (initialized != 0 && Interlocked.Exchange(ref uninitialized, 1) == 0)
         {
-            bool lastDomain = Interlocked.Decrement(ref dno) == 0;
+            bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
             uninitializeAppDomain();
             if (lastDomain)
             {
-                ecn();
+                uninitializeProcess();
             }
         }
     }
@@ -2462,12 +2462,12 @@ internal partial class Module1
     {
         try
         {
-            // Mirrors domainUnload: the decrement that reaches zero also calls ecn.
-            bool lastDomain = (Interlocked.Decrement(ref dno) == 0 ? true : false);
+            // Mirrors domainUnload: the decrement that reaches zero also calls uninitializeProcess.
+            bool lastDomain = Interlocked.Decrement(ref domainCount) == 0;
             uninitializeAppDomain();
             if (lastDomain)
             {
-                ecn();
+                uninitializeProcess();
             }
         }
         catch (Exception exception)
@@ -2502,12 +2502,12 @@ internal partial class Module1
     {
         bool countIncremented = false;
         // The increment sits in the finally of an empty try inside a constrained region. A thread
-        // abort therefore cannot fall between bumping dno and setting countIncremented. Cleanup
+        // abort cannot fall between bumping domainCount and setting countIncremented. Cleanup
         // below runs only when the count was taken.
         RuntimeHelpers.PrepareConstrainedRegions();
         try
         {
-            // The text is set before eck runs, so if eck throws, the ModuleLoadException carries
+            // The text is set first, so if initializeModule throws, the ModuleLoadException carries
             // the message for this stage. initializeDefaultDomain and registerForUnloadEvents
             // overwrite it for their own stages.
             setHandleText((pb*)languageSupport, "The C++ module failed to load.\n");
@@ -2517,10 +2517,10 @@ internal partial class Module1
             }
             finally
             {
-                Interlocked.Increment(ref dno);
+                Interlocked.Increment(ref domainCount);
                 countIncremented = true;
             }
-            eck(languageSupport);
+            initializeModule(languageSupport);
         }
         catch (Exception exception)
         {
@@ -2604,9 +2604,9 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe void setLockObject(object value)
     {
-        // lockHandle is cleared before ecz receives the new object.
+        // lockHandle is cleared before allocateLockHandle receives the new object.
         lockHandle = (void*)(IntPtr)0L;
-        ecz(value);
+        allocateLockHandle(value);
     }
 
     [SecurityCritical]
@@ -2615,7 +2615,7 @@ internal partial class Module1
     internal static bool isLockAvailable()
     {
         int result;
-        if (eda() == null)
+        if (getLockObject() == null)
         {
             result = 0;
         }
@@ -2645,10 +2645,10 @@ internal partial class Module1
     internal static void removeLockReference()
     {
         lockReferenceCount = lockReferenceCount - 1;
-        // The reference that takes the count to zero calls edb.
+        // The reference that takes the count to zero calls freeLockHandle.
         if (lockReferenceCount == 0)
         {
-            edb();
+            freeLockHandle();
         }
     }
 
@@ -2656,16 +2656,16 @@ internal partial class Module1
     [SecurityCritical]
     internal static void enterLock()
     {
-        // enterLock and exitLock pass eda() straight to Monitor, which throws
+        // enterLock and exitLock pass getLockObject() straight to Monitor, which throws
         // ArgumentNullException for null. Use the try forms when the lock may be absent.
-        Monitor.Enter(eda());
+        Monitor.Enter(getLockObject());
     }
 
     [DebuggerStepThrough]
     [SecurityCritical]
     internal static void exitLock()
     {
-        Monitor.Exit(eda());
+        Monitor.Exit(getLockObject());
     }
 
     [DebuggerStepThrough]
@@ -2728,9 +2728,9 @@ internal partial class Module1
             // the size is set to 32. Begin and end start equal, meaning the list is empty. The
             // stored pointer is encoded, so it must go through DecodePointer before use.
             IntPtr block = Marshal.AllocHGlobal(256);
-            dpo = (delegate*<void>*)EncodePointer(block.ToPointer());
-            dps = dpo;
-            dpp = (ulong)32;
+            __onexitbegin_m = (delegate*<void>*)EncodePointer(block.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size_m = 32;
             result = 1;
         }
         return result;

@@ -16,31 +16,31 @@ internal partial class Module1
     /// <summary>
     /// The number of app domains in which the module is loaded.
     /// </summary>
-    internal static int dno;
+    internal static int domainCount;
 
     /// <summary>
     /// Set once the default domain's per-process initialization (its exit list) has run.
     /// </summary>
-    internal static bool dnn;
+    internal static bool initializedPerProcess;
 
     /// <summary>
-    /// Set once native startup has run, and dnq when it must be undone with _cexit. This module
-    /// has no native initializers, so neither is set here.
+    /// Set once native startup has run, and nativeNeedsCexit when it must be undone with _cexit.
+    /// This module has no native initializers, so neither is set here.
     /// </summary>
-    internal static bool dnt;
+    internal static bool initializedNative;
 
-    internal static bool dnq;
+    internal static bool nativeNeedsCexit;
 
-    internal static bool dnl;
+    internal static bool domainFlag;
 
     /// <summary>
     /// The per-process exit list: its encoded begin and end, and its size in slots.
     /// </summary>
-    internal static unsafe delegate*<void>* dpo;
+    internal static unsafe delegate*<void>* __onexitbegin_m;
 
-    internal static unsafe delegate*<void>* dps;
+    internal static unsafe delegate*<void>* __onexitend_m;
 
-    internal static ulong dpp;
+    internal static ulong __exit_list_size_m;
 
     /// <summary>
     /// No native DllMain runs in this module, so the reason is none of DllMain's (0 to 3).
@@ -49,7 +49,7 @@ internal partial class Module1
 
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
 
-    internal static unsafe void eck(LanguageSupport* languageSupport)
+    internal static unsafe void initializeModule(LanguageSupport* languageSupport)
     {
         isDefaultDomain = AppDomain.CurrentDomain.IsDefaultAppDomain();
         // The module has no native vtables to fix up and no native initializers.
@@ -69,38 +69,38 @@ internal partial class Module1
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool ebs()
+    internal static unsafe bool hasPerProcess()
     {
         // The per-process state is the exit list: it is still to set up while there is none.
-        return dpo == null;
+        return __onexitbegin_m == null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static bool ebt()
+    internal static bool hasNative()
     {
         return false;
     }
 
-    internal static void ebw()
+    internal static void initializePerProcess()
     {
-        if (!dnn)
+        if (!initializedPerProcess)
         {
             _initatexit_m();
-            dnn = true;
+            initializedPerProcess = true;
         }
     }
 
-    internal static unsafe void ecn()
+    internal static unsafe void uninitializeProcess()
     {
         uninitializeDefaultDomain(null);
     }
 
-    internal static unsafe void ecz(object value)
+    internal static unsafe void allocateLockHandle(object value)
     {
         lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal static unsafe object eda()
+    internal static unsafe object getLockObject()
     {
         if (lockHandle == null)
         {
@@ -109,7 +109,7 @@ internal partial class Module1
         return GCHandle.FromIntPtr(new IntPtr(lockHandle)).Target;
     }
 
-    internal static unsafe void edb()
+    internal static unsafe void freeLockHandle()
     {
         if (lockHandle != null)
         {
@@ -120,7 +120,7 @@ internal partial class Module1
 
     internal static unsafe void _exit_callback()
     {
-        runExitList(ref dpo, ref dps, ref dpp);
+        runExitList(ref __onexitbegin_m, ref __onexitend_m, ref __exit_list_size_m);
     }
 
     internal static unsafe void _app_exit_callback()

@@ -27,7 +27,7 @@ public unsafe class ModuleLoadTests
         Assert.Equal(1, Module1.initialized);
         Assert.True(Module1.isDefaultDomain);
         Assert.True(Module1.isLockAvailable());
-        Assert.True(Module1.dpo != null && Module1.dpo == Module1.dps && Module1.dpp == 32);
+        Assert.True(Module1.__onexitbegin_m != null && Module1.__onexitbegin_m == Module1.__onexitend_m && Module1.__exit_list_size_m == 32);
         Assert.True(Module1.__onexitbegin_app_domain != null && Module1.__exit_list_size_app_domain == 32);
         Assert.Equal(Progress.Finished, Module1.perProcessProgress);
         Assert.Equal(Progress.Finished, Module1.perAppDomainProgress);
@@ -83,19 +83,19 @@ public unsafe class ModuleLoadTests
     {
         exitCalls = 0;
         Place(ref Module1.__onexitend_app_domain);
-        Place(ref Module1.dps);
+        Place(ref Module1.__onexitend_m);
 
         Module1.domainUnload(null, EventArgs.Empty);
         Assert.Equal(2, exitCalls);
-        Assert.True(Module1.dpo == null && Module1.__onexitbegin_app_domain == null);
+        Assert.True(Module1.__onexitbegin_m == null && Module1.__onexitbegin_app_domain == null);
         Assert.False(Module1.isLockAvailable());
-        Assert.Equal(0, Module1.dno);
+        Assert.Equal(0, Module1.domainCount);
         Module1.domainUnload(null, EventArgs.Empty);
         Assert.Equal(2, exitCalls);
 
         Reload();
-        Assert.True(Module1.dpo != null && Module1.__onexitbegin_app_domain != null);
-        Assert.Equal(1, Module1.dno);
+        Assert.True(Module1.__onexitbegin_m != null && Module1.__onexitbegin_app_domain != null);
+        Assert.Equal(1, Module1.domainCount);
     }
 
     [Fact]
