@@ -2220,9 +2220,9 @@ internal partial class Module1
         {
             return 0;
         }
-        // An empty buffer returns 0 without calling eat. *size is zeroed only when eat returns
+        // An empty buffer returns 0 with no write. *size is zeroed only when writeZipOutput returns
         // nonzero; on 0 the caller's count is left as it was.
-        uint result = eat((TZip*)param, buf, length);
+        uint result = writeZipOutput((TZip*)param, buf, length);
         if (result != 0)
         {
             *size = 0;
@@ -2232,23 +2232,23 @@ internal partial class Module1
 
     internal static unsafe uint writeToZip(void* param, sbyte* buf, uint size)
     {
-        // A zero size returns 0 without calling eat.
+        // A zero size returns 0 without calling writeZipOutput.
         if (size == 0)
         {
             return 0;
         }
-        return eat((TZip*)param, buf, size);
+        return writeZipOutput((TZip*)param, buf, size);
     }
 
     internal static unsafe uint writeState(TState* s, sbyte* buf, uint size)
     {
-        return ebc((long*)s, buf, size);
+        return writeStateOutput(s, buf, size);
     }
 
     internal static unsafe void* destroyZip(TZip* zip, uint flags)
     {
-        eap(zip);
-        // Bit 0 of flags decides whether the object's memory is also released after eap. With it
+        closeZipOutput(zip);
+        // Bit 0 of flags decides whether the object's memory is also freed after closing. With it
         // set, the returned pointer no longer refers to live memory.
         if ((flags & 1) != 0)
         {

@@ -68,7 +68,7 @@ internal partial class Module1
         return handle;
     }
 
-    internal static unsafe uint eat(TZip* zip, sbyte* buf, uint size)
+    internal static unsafe uint writeZipOutput(TZip* zip, sbyte* buf, uint size)
     {
         if (zip->kind == 3)
         {
@@ -88,12 +88,12 @@ internal partial class Module1
         return written;
     }
 
-    internal static unsafe uint ebc(long* state, sbyte* buf, uint size)
+    internal static unsafe uint writeStateOutput(TState* state, sbyte* buf, uint size)
     {
-        return eat(((TState*)state)->zip, buf, size);
+        return writeZipOutput(state->zip, buf, size);
     }
 
-    internal static unsafe void eap(TZip* zip)
+    internal static unsafe void closeZipOutput(TZip* zip)
     {
         // A file opened by name is closed; a caller's handle stays open.
         if (zip->kind == 2 && zip->hfout != null)
