@@ -22,7 +22,7 @@ internal partial class Module1
     [DllImport("zlib1", EntryPoint = "crc32", CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
-    internal static extern unsafe uint dub(ulong p0, byte* p1, uint p2);
+    internal static extern unsafe uint crc32Native(ulong p0, byte* p1, uint p2);
 
     [DllImport("zlib1", EntryPoint = "deflateInit2_", CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged)]

@@ -1533,9 +1533,9 @@ internal partial class Module1
         // null, 0). crc and len are ignored in that case.
         if (buf == null)
         {
-            return (uint)0;
+            return 0;
         }
-        return dub(crc, buf, len);
+        return crc32Native(crc, buf, len);
     }
 
     internal static unsafe int compress(byte* dest, uint* destLen, byte* source, uint sourceLen)
