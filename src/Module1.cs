@@ -1435,7 +1435,7 @@ internal partial class Module1
                     // Length -1 reads up to the NUL terminator. Destructor -1 is SQLITE_TRANSIENT,
                     // which makes SQLite copy the text at once. This matters because the column
                     // text pointer stops being valid when pStmt is stepped, reset or finalized.
-                    sqlite3_result_text(ctx, text, -1, (long)-1);
+                    sqlite3_result_text(ctx, text, -1, -1);
                     break;
                 }
         }
@@ -1471,7 +1471,7 @@ internal partial class Module1
         StrBuffer* buffer = (StrBuffer*)sqlite3_aggregate_context(context, 8);
         // The text is copied (SQLITE_TRANSIENT) before buffer->z is freed on the next line.
         // Swapping the two lines would hand SQLite freed memory.
-        sqlite3_result_text(context, buffer->z, -1, (long)-1);
+        sqlite3_result_text(context, buffer->z, -1, -1);
         sqlite3_free(buffer->z);
     }
 
@@ -2284,7 +2284,7 @@ internal partial class Module1
         }
         // Reads the first int of the handle and compares it with 2, the kind that CreateZip(char*,
         // …) passes to CreateZipInternal. A null handle reports false before any read.
-        return (*(int*)hz == 2 ? true : false);
+        return *(int*)hz == 2;
     }
 
     internal static void emptyZipHook()
@@ -2330,7 +2330,7 @@ internal partial class Module1
     [SecuritySafeCritical]
     internal static unsafe int keepAliveCallback(void* cookie)
     {
-        GC.KeepAlive(2147483647);
+        GC.KeepAlive(int.MaxValue);
         return 0;
     }
 
@@ -2746,7 +2746,7 @@ internal partial class Module1
             IntPtr block = Marshal.AllocHGlobal(256);
             __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(block.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
-            __exit_list_size_app_domain = (ulong)32;
+            __exit_list_size_app_domain = 32;
         }
         // Unlike _initatexit_m, this reports 1 whether or not the list was set up.
         return 1;
