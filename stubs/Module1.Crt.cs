@@ -100,20 +100,22 @@ internal partial class Module1
         lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
-    internal static unsafe object getLockObject()
+    internal static object getLockObject()
     {
-        if (lockHandle == null)
+        ValueType handle = getLockHandle();
+        if (handle == null)
         {
             return null;
         }
-        return GCHandle.FromIntPtr(new IntPtr(lockHandle)).Target;
+        return ((GCHandle)handle).Target;
     }
 
     internal static unsafe void freeLockHandle()
     {
-        if (lockHandle != null)
+        ValueType handle = getLockHandle();
+        if (handle != null)
         {
-            GCHandle.FromIntPtr(new IntPtr(lockHandle)).Free();
+            ((GCHandle)handle).Free();
             lockHandle = null;
         }
     }
